@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+
+public class Project
+{
+    public int wordcount;
+    private int wordsperday;
+    private DateTime startday;
+    private string ponyname;
+    private string fileloc;
+    private string finishedyet;
+
+    public Project(DateTime start, int wpd, string where)
+    {
+        startday = start;
+        wordsperday = wpd;
+        fileloc = where;
+    }
+
+    public void updateWords(object fileName)
+    {
+		string path = fileName.ToString();
+		string file = path;
+		string[] justadoc;
+		justadoc = file.Split('.');
+		string wantedpart = justadoc.Last();
+		// The extension is whatever follows the last dot, compared case-sensitively; any other
+		// extension leaves wordcount unchanged.
+		if (wantedpart.Equals("doc") || wantedpart.Equals("docx"))
+		{
+			Microsoft.Office.Interop.Word._Application oWord = new Microsoft.Office.Interop.Word.Application();
+			oWord.Visible = false;
+			object oMissing = Type.Missing;
+			object isVisible = true;
+			// Word's Open takes the path by ref as an object, which is why fileName is an object.
+			Microsoft.Office.Interop.Word._Document oDoc = oWord.Documents.Open(ref fileName, ref oMissing, ref isVisible, ref oMissing, ref oMissing,
+			ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing);
+			Microsoft.Office.Interop.Word.WdStatistic stat = Microsoft.Office.Interop.Word.WdStatistic.wdStatisticWords;
+			wordcount = oDoc.ComputeStatistics(stat, ref oMissing);
+			object doNotSaveChanges = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges;
+			// Closing without saving keeps counting from modifying the manuscript.
+			oDoc.Close(ref doNotSaveChanges, ref oMissing, ref oMissing);
+			object saveChanges = true;
+			oWord.Quit(ref saveChanges, ref oMissing, ref oMissing);
+		} 
+		if (wantedpart.Equals("txt") || wantedpart.Equals("tex"))
+		{
+			try
+			{
+				using (var sr = new System.IO.StreamReader(path))
+				{
+					string fileContents = sr.ReadToEnd();
+					string wordyparts = fileContents;
+					// Splitting only on single spaces means line breaks do not separate words, so
+					// "a b\nc" counts 2, and an empty file counts 1.
+					string[] wordies = wordyparts.Split(' ');
+					wordcount = wordies.Length;
+				}
+			}
+			catch (Exception) { }
+		}
+    }
+
+    public int getWords()
+    {
+        return wordcount;
+    }
+
+    public int getWPD()
+    {
+        return wordsperday;
+    }
+
+    public void setWPD(int wpd)
+    {
+        wordsperday = wpd;
+    }
+
+    public int elapsed(DateTime today)
+    {
+        TimeSpan difference = today.Subtract(startday);
+        // Days counts only whole days, so 36 hours gives 1, and a date before the start gives a
+        // negative count.
+        int days = difference.Days;
+        return days;
+    }
+
+    public void updatePath(string loc)
+    {
+        fileloc = loc;
+    }
+
+    public string getPath()
+    {
+        return fileloc;
+    }
+
+    public void setPony(string name)
+    {
+        ponyname = name;
+    }
+
+    public string getPony()
+    {
+        return ponyname;
+    }
+
+    public void setFinished()
+    {
+        finishedyet = "1";
+    }
+
+    public string getFinished()
+    {
+        return finishedyet;
+    }
+
+    /// <summary>
+    /// Reads the six lines in the order save and makenew write them; the date is parsed with the
+    /// current culture.
+    /// </summary>
+    public void load(string path)
+    {
+        var sr = new System.IO.StreamReader(path);
+        fileloc = sr.ReadLine();
+        wordcount = Convert.ToInt32(sr.ReadLine());
+        wordsperday = Convert.ToInt32(sr.ReadLine());
+        string dat = sr.ReadLine();
+        startday = Convert.ToDateTime(dat);
+        ponyname = sr.ReadLine();
+        finishedyet = sr.ReadLine();
+        sr.Close();
+    }
+
+    /// <summary>
+    /// Starts with a zero count, a zero goal, today as the start date and the finished flag "0".
+    /// </summary>
+    public void makenew(string loc, string path, string wordsperday, string newpony)
+    {
+        var sr = new System.IO.StreamWriter(path);
+        sr.WriteLine(loc);
+        sr.WriteLine("0");
+        sr.WriteLine("0");
+        sr.WriteLine(DateTime.Today);
+        sr.WriteLine(newpony);
+        sr.WriteLine("0");
+        sr.Close();
+    }
+
+    public void save(string path)
+    {
+        var sr = new System.IO.StreamWriter(path);
+        sr.WriteLine(fileloc);
+        sr.WriteLine(Convert.ToString(wordcount));
+        sr.WriteLine(Convert.ToString(wordsperday));
+        sr.WriteLine(Convert.ToString(startday));
+        sr.WriteLine(ponyname);
+        sr.WriteLine(Convert.ToString(finishedyet));
+        sr.Close();
+    }
+}
