@@ -51,9 +51,8 @@ public class Project
 				{
 					string fileContents = sr.ReadToEnd();
 					string wordyparts = fileContents;
-					// Splitting only on single spaces means line breaks do not separate words, so
-					// "a b\nc" counts 2, and an empty file counts 1.
-					string[] wordies = wordyparts.Split(' ');
+					// Words are the pieces between any whitespace, so an empty file counts 0.
+					string[] wordies = wordyparts.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 					wordcount = wordies.Length;
 				}
 			}
@@ -133,14 +132,14 @@ public class Project
     }
 
     /// <summary>
-    /// Starts with a zero count, a zero goal, today as the start date and the finished flag "0".
+    /// Starts with a zero count, the given goal, today as the start date and the finished flag "0".
     /// </summary>
     public void makenew(string loc, string path, string wordsperday, string newpony)
     {
         var sr = new System.IO.StreamWriter(path);
         sr.WriteLine(loc);
         sr.WriteLine("0");
-        sr.WriteLine("0");
+        sr.WriteLine(wordsperday);
         sr.WriteLine(DateTime.Today);
         sr.WriteLine(newpony);
         sr.WriteLine("0");
