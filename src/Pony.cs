@@ -243,107 +243,110 @@ public class Pony
 
             //Open a reader
             StreamReader reader = new StreamReader(file);
-
-
-            // The name is taken from the file's first line, not from the name argument used to
-            // find the file.
-            this.ponyname = reader.ReadLine();
-
-            // ReadLine gives null past the end of the file and Convert.ToInt32 turns null into 0,
-            // so a short file yields zeros for these counts. A non-numeric line throws
-            // FormatException.
-            this.hunger = Convert.ToInt32(reader.ReadLine());
-            this.feedFromItems = Convert.ToInt32(reader.ReadLine());
-            this.feedFromWords = Convert.ToInt32(reader.ReadLine());
-
-            int i = 0;
-            int j = 0;
-
-            string ATTlist = reader.ReadLine();
-
-            // Tokens must be separated by single spaces. An empty token from a double or trailing
-            // space throws FormatException, and more tokens than the array holds throws
-            // IndexOutOfRangeException. Each value is parsed as Int16, so it must lie between
-            // -32768 and 32767.
-            foreach (string f in ATTlist.Split(' '))
+            try
             {
-                // Writes into the existing array, so an array handed to the constructor or
-                // setAttributes is changed for its owner too.
-                this.attributes[i] = Convert.ToInt16(f);
-                i++;
+                // The name is taken from the file's first line, not from the name argument used to
+                // find the file.
+                this.ponyname = reader.ReadLine();
+
+                // ReadLine gives null past the end of the file and Convert.ToInt32 turns null into 0,
+                // so a short file yields zeros for these counts. A non-numeric line throws
+                // FormatException.
+                this.hunger = Convert.ToInt32(reader.ReadLine());
+                this.feedFromItems = Convert.ToInt32(reader.ReadLine());
+                this.feedFromWords = Convert.ToInt32(reader.ReadLine());
+
+                int i = 0;
+                int j = 0;
+
+                string ATTlist = reader.ReadLine();
+
+                // Tokens must be separated by single spaces. An empty token from a double or trailing
+                // space throws FormatException, and more tokens than the array holds throws
+                // IndexOutOfRangeException. Each value is parsed as Int16, so it must lie between
+                // -32768 and 32767.
+                foreach (string f in ATTlist.Split(' '))
+                {
+                    // Writes into the existing array, so an array handed to the constructor or
+                    // setAttributes is changed for its owner too.
+                    this.attributes[i] = Convert.ToInt16(f);
+                    i++;
+                }
+                i = 0;
+                j = 0;
+
+                this.setAttributes(this.attributes);
+
+                // Each line fills row i from column 0. Fewer than eight numbers leave the rest of that
+                // row with its old values, and more than eight throw IndexOutOfRangeException. A
+                // missing line throws NullReferenceException on Split.
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 1;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 2;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 3;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 4;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 5;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+                i = 6;
+                j = 0;
+
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
+
+                i = 7;
+                j = 0;
+                foreach (string row in reader.ReadLine().Split(' '))
+                {
+                    this.inventory[i, j] = Convert.ToInt16(row);
+                    j++;
+                }
             }
-            i = 0;
-            j = 0;
-
-            this.setAttributes(this.attributes);
-
-            // Each line fills row i from column 0. Fewer than eight numbers leave the rest of that
-            // row with its old values, and more than eight throw IndexOutOfRangeException. A
-            // missing line throws NullReferenceException on Split.
-            foreach (string row in reader.ReadLine().Split(' '))
+            finally
             {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
+                //Close the reader
+                reader.Close();
             }
-            i = 1;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-            i = 2;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-            i = 3;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-            i = 4;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-            i = 5;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-            i = 6;
-            j = 0;
-
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-
-            i = 7;
-            j = 0;
-            foreach (string row in reader.ReadLine().Split(' '))
-            {
-                this.inventory[i, j] = Convert.ToInt16(row);
-                j++;
-            }
-
-            //Close the reader
-            reader.Close();
             return;
         }
 

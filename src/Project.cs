@@ -45,18 +45,14 @@ public class Project
 		} 
 		if (wantedpart.Equals("txt") || wantedpart.Equals("tex"))
 		{
-			try
+			using (var sr = new System.IO.StreamReader(path))
 			{
-				using (var sr = new System.IO.StreamReader(path))
-				{
-					string fileContents = sr.ReadToEnd();
-					string wordyparts = fileContents;
-					// Words are the pieces between any whitespace, so an empty file counts 0.
-					string[] wordies = wordyparts.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-					wordcount = wordies.Length;
-				}
+				string fileContents = sr.ReadToEnd();
+				string wordyparts = fileContents;
+				// Words are the pieces between any whitespace, so an empty file counts 0.
+				string[] wordies = wordyparts.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				wordcount = wordies.Length;
 			}
-			catch (Exception) { }
 		}
     }
 
@@ -121,14 +117,20 @@ public class Project
     public void load(string path)
     {
         var sr = new System.IO.StreamReader(path);
-        fileloc = sr.ReadLine();
-        wordcount = Convert.ToInt32(sr.ReadLine());
-        wordsperday = Convert.ToInt32(sr.ReadLine());
-        string dat = sr.ReadLine();
-        startday = Convert.ToDateTime(dat);
-        ponyname = sr.ReadLine();
-        finishedyet = sr.ReadLine();
-        sr.Close();
+        try
+        {
+            fileloc = sr.ReadLine();
+            wordcount = Convert.ToInt32(sr.ReadLine());
+            wordsperday = Convert.ToInt32(sr.ReadLine());
+            string dat = sr.ReadLine();
+            startday = Convert.ToDateTime(dat);
+            ponyname = sr.ReadLine();
+            finishedyet = sr.ReadLine();
+        }
+        finally
+        {
+            sr.Close();
+        }
     }
 
     /// <summary>

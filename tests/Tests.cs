@@ -34,16 +34,15 @@ public class Tests : IDisposable
         Assert.Equal(7, project.getWords());
     }
 
-    //Jobs 1 and 2: other extensions, and a text that can't be read, keep the count
+    //Jobs 1 and 2: other extensions keep the count, and a text that can't be read throws
     [Fact]
-    public void keepsCountForOtherExtensionOrUnreadableText()
+    public void keepsCountForOtherExtensionAndThrowsForUnreadableText()
     {
         Project project = new Project(DateTime.Today, 0, "");
         project.updateWords(write("draft.txt", "one two three"));
         project.updateWords(write("notes.md", "one two three four five"));
         Assert.Equal(3, project.getWords());
-        project.updateWords(Path.Combine(dir, "missing.txt"));
-        Assert.Equal(3, project.getWords());
+        Assert.Throws<FileNotFoundException>(() => project.updateWords(Path.Combine(dir, "missing.txt")));
     }
 
     //Job 2
