@@ -20,20 +20,17 @@ public class Project
     public void updateWords(object fileName)
     {
 		string path = fileName.ToString();
-		string file = path;
-		string[] justadoc;
-		justadoc = file.Split('.');
-		string wantedpart = justadoc.Last();
+		string extension = path.Split('.').Last();
 		// The extension is whatever follows the last dot, compared case-sensitively; any other
 		// extension leaves wordcount unchanged.
-		if (wantedpart.Equals("doc") || wantedpart.Equals("docx"))
+		if (extension.Equals("doc") || extension.Equals("docx"))
 		{
 			Microsoft.Office.Interop.Word._Application oWord = new Microsoft.Office.Interop.Word.Application();
 			oWord.Visible = false;
 			object oMissing = Type.Missing;
-			object isVisible = true;
+			object readOnly = true;
 			// Word's Open takes the path by ref as an object, which is why fileName is an object.
-			Microsoft.Office.Interop.Word._Document oDoc = oWord.Documents.Open(ref fileName, ref oMissing, ref isVisible, ref oMissing, ref oMissing,
+			Microsoft.Office.Interop.Word._Document oDoc = oWord.Documents.Open(ref fileName, ref oMissing, ref readOnly, ref oMissing, ref oMissing,
 			ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing);
 			Microsoft.Office.Interop.Word.WdStatistic stat = Microsoft.Office.Interop.Word.WdStatistic.wdStatisticWords;
 			wordcount = oDoc.ComputeStatistics(stat, ref oMissing);
@@ -43,15 +40,14 @@ public class Project
 			object saveChanges = true;
 			oWord.Quit(ref saveChanges, ref oMissing, ref oMissing);
 		} 
-		if (wantedpart.Equals("txt") || wantedpart.Equals("tex"))
+		if (extension.Equals("txt") || extension.Equals("tex"))
 		{
 			using (var sr = new System.IO.StreamReader(path))
 			{
 				string fileContents = sr.ReadToEnd();
-				string wordyparts = fileContents;
 				// Words are the pieces between any whitespace, so an empty file counts 0.
-				string[] wordies = wordyparts.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				wordcount = wordies.Length;
+				string[] words = fileContents.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				wordcount = words.Length;
 			}
 		}
     }
@@ -122,8 +118,7 @@ public class Project
             fileloc = sr.ReadLine();
             wordcount = Convert.ToInt32(sr.ReadLine());
             wordsperday = Convert.ToInt32(sr.ReadLine());
-            string dat = sr.ReadLine();
-            startday = Convert.ToDateTime(dat);
+            startday = Convert.ToDateTime(sr.ReadLine());
             ponyname = sr.ReadLine();
             finishedyet = sr.ReadLine();
         }
@@ -138,25 +133,25 @@ public class Project
     /// </summary>
     public void makenew(string loc, string path, string wordsperday, string newpony)
     {
-        var sr = new System.IO.StreamWriter(path);
-        sr.WriteLine(loc);
-        sr.WriteLine("0");
-        sr.WriteLine(wordsperday);
-        sr.WriteLine(DateTime.Today);
-        sr.WriteLine(newpony);
-        sr.WriteLine("0");
-        sr.Close();
+        var sw = new System.IO.StreamWriter(path);
+        sw.WriteLine(loc);
+        sw.WriteLine("0");
+        sw.WriteLine(wordsperday);
+        sw.WriteLine(DateTime.Today);
+        sw.WriteLine(newpony);
+        sw.WriteLine("0");
+        sw.Close();
     }
 
     public void save(string path)
     {
-        var sr = new System.IO.StreamWriter(path);
-        sr.WriteLine(fileloc);
-        sr.WriteLine(Convert.ToString(wordcount));
-        sr.WriteLine(Convert.ToString(wordsperday));
-        sr.WriteLine(Convert.ToString(startday));
-        sr.WriteLine(ponyname);
-        sr.WriteLine(Convert.ToString(finishedyet));
-        sr.Close();
+        var sw = new System.IO.StreamWriter(path);
+        sw.WriteLine(fileloc);
+        sw.WriteLine(Convert.ToString(wordcount));
+        sw.WriteLine(Convert.ToString(wordsperday));
+        sw.WriteLine(Convert.ToString(startday));
+        sw.WriteLine(ponyname);
+        sw.WriteLine(finishedyet);
+        sw.Close();
     }
 }
