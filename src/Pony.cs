@@ -280,65 +280,65 @@ public class Pony
                 // Each line fills row i from column 0. Fewer than eight numbers leave the rest of that
                 // row with its old values, and more than eight throw IndexOutOfRangeException. A
                 // missing line throws NullReferenceException on Split.
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 1;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 2;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 3;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 4;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 5;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
                 i = 6;
                 j = 0;
 
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
 
                 i = 7;
                 j = 0;
-                foreach (string row in reader.ReadLine().Split(' '))
+                foreach (string cell in reader.ReadLine().Split(' '))
                 {
-                    this.inventory[i, j] = Convert.ToInt16(row);
+                    this.inventory[i, j] = Convert.ToInt16(cell);
                     j++;
                 }
             }
